@@ -1,0 +1,129 @@
+using System.Collections.Generic;
+using Assets.Scripts;
+using UnityEngine;
+using Random = System.Random;
+
+/// <summary>
+/// Picks card ids for packs and the roulette using UnityEngine.Random, which InitOnce seeds at
+/// launch.
+/// </summary>
+public class CleverRandomizer
+{
+    private static readonly int PackPlayerCount = 12;
+    private static readonly int RoulettePlayerCount = 12;
+
+    public static int[] GetCards()
+    {
+        Dictionary<int, PlayerData.PlayerStruct> playerData = PlayerData.GetPlayerData();
+        List<int> playerCollection = new List<int>(PlayerData.GetCollectedPlayers());
+
+
+        // The pool starts as every card not yet collected.
+        List<int> possibleCardList = new List<int>(playerData.Count);
+        foreach (int possiblyCards in playerData.Keys)
+        {
+            if (!playerCollection.Contains(possiblyCards))
+            {
+                possibleCardList.Add(possiblyCards);
+            }
+        }
+
+        List<int> colelctionButOfCollectionSize = new List<int>(playerData.Keys);
+        float collectionRate = (float) playerCollection.Count/playerData.Count;
+        // Above 20% collected, 10–20% of the collection size in random draws from all cards are
+        // added, so owned cards can reappear. With 50 of 200 owned, that is 5 to 9 draws.
+        if (collectionRate > 0.2f)
+        {
+            int notOwnedCardCount = (int) (UnityEngine.Random.Range(0.1f, 0.2f)*playerCollection.Count);
+            for (int i = 0; i < notOwnedCardCount; i++)
+            {
+                int item = colelctionButOfCollectionSize[UnityEngine.Random.Range(0, colelctionButOfCollectionSize.Count - 2)];
+
+                if (!possibleCardList.Contains(item))
+                {
+                    possibleCardList.Add(item);
+                }
+            }
+        }
+
+        List<int> randomItemsForPack = new List<int>();
+        // A first pack always contains one of the twelve highest-rated players.
+        if (playerCollection.Count == 0)
+        {
+            var collectionArray = new List<int>(PlayerData.GetPlayerData().Keys);
+            var comp = new PlayerRatingComparer();
+            collectionArray.Sort(comp);
+
+            int random = collectionArray[UnityEngine.Random.Range(0, PackPlayerCount)];
+            randomItemsForPack.Add(random);
+        }
+
+        // Loops until it has 12 distinct ids, so the pool must hold at least that many or it never
+        // ends.
+        while (randomItemsForPack.Count < PackPlayerCount)
+        {
+            int item = possibleCardList[UnityEngine.Random.Range(0, possibleCardList.Count  - 2)];
+
+            if (!randomItemsForPack.Contains(item))
+            {
+                randomItemsForPack.Add(item);
+            }
+        }
+
+        return randomItemsForPack.ToArray();
+    }
+
+    /// <summary>
+    /// Puts the highest-rated card of the pack plus random distinct fillers on the wheel. The list
+    /// is rotated so that card lands at chosenCardIndex: with index 3, resultArr[3] is the first
+    /// card.
+    /// </summary>
+    public static int[] GetRouletteCards(int[] randomCards, out int chosenCardIndex)
+    {
+        Dictionary<int, PlayerData.PlayerStruct> playerData = PlayerData.GetPlayerData();
+
+        List<int> sortedRandomCards = new List<int>(randomCards);
+        var comp = new PlayerRatingComparer();
+        sortedRandomCards.Sort(comp);
+
+        var listByPlayerData = new List<int>(playerData.Keys);
+
+        List<int> roulletePlayerCards = new List<int>();
+        roulletePlayerCards.Add(sortedRandomCards[0]);
+
+        while (roulletePlayerCards.Count < RoulettePlayerCount)
+        {
+            int item = listByPlayerData[UnityEngine.Random.Range(0, listByPlayerData.Count - 2)];
+
+            if (!roulletePlayerCards.Contains(item))
+            {
+                roulletePlayerCards.Add(item);
+            }
+        }
+
+        chosenCardIndex = UnityEngine.Random.Range(0, RoulettePlayerCount);
+        int[] resultArr = new int[RoulettePlayerCount];
+        for (int i = 0; i < RoulettePlayerCount; i++)
+        {
+            resultArr[i] = roulletePlayerCards[(i - chosenCardIndex + RoulettePlayerCount) % RoulettePlayerCount];
+        }
+
+        return resultArr;
+    }
+
+    /// <summary>
+    /// Sorts by rating, highest first. An id missing from PlayerData throws KeyNotFoundException.
+    /// </summary>
+    class PlayerRatingComparer : IComparer<int>
+    {
+        private static readonly Dictionary<int, PlayerData.PlayerStruct> playerData =
+            PlayerData.GetPlayerData();
+
+        public int Compare(int x, int y)
+        {
+            var xValue = playerData[x].rating;
+            var yValue = playerData[y].rating;
+            return yValue.CompareTo(xValue);
+        }
+    }
+}
