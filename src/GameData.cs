@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Assets.Scripts;
-using Facebook.Unity;
 using UnityEngine;
 using Random = System.Random;
 

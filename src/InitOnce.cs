@@ -1,10 +1,7 @@
 using Assets.Scripts;
-using Facebook.Unity;
 using GooglePlayGames;
 using Heyzap;
 using UnityEngine;
-using UnityEngine.Analytics;
-using UnityEngine.Networking;
 using Random = UnityEngine.Random;
 using System;
 

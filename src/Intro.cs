@@ -1,5 +1,4 @@
 using Assets.Scripts;
-using Facebook.Unity;
 using UnityEngine;
 
 public class Intro : MonoBehaviour
