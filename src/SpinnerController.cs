@@ -183,7 +183,7 @@ public class SpinnerController : MonoBehaviour {
     }
 
     public void ReloadScene() {
-        Application.LoadLevel("main");
+        Application.LoadLevel("spin");
     }
 
     public void LoadPacketContentsExplorer() {
