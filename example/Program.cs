@@ -4,6 +4,7 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class Program {
@@ -89,7 +90,9 @@ public static class Program {
 		var text = node.GetComponent<Text>();
 		var image = node.GetComponent<Image>();
 		var shown = text != null ? ": " + text.text
-			: image != null && image.sprite != null ? " [" + image.sprite.name + (image.color.a < 1 ? ", half transparent" : "") + "]" : "";
+			: image != null && image.sprite != null ? " [" + image.sprite.name + (image.color.a < 1 ? ", half transparent" : "") + "]"
+			: node.GetComponent<CanvasScaler>() != null ? " (match width or height " + node.GetComponent<CanvasScaler>().matchWidthOrHeight + ")"
+			: node.GetComponent<EventSystem>() != null ? " (drag threshold " + node.GetComponent<EventSystem>().pixelDragThreshold + ")" : "";
 		Console.WriteLine(new string(' ', depth * 2) + node.name + shown);
 		foreach (Transform child in node) Print(child, depth + 1);
 	}

@@ -25,7 +25,7 @@ namespace GooglePlayGames {
 			callback(true);
 		}
 
-		public long BestScore(string board) { return scores.ContainsKey(board) ? scores[board] : 0; }
+		private long BestScore(string board) { return scores.ContainsKey(board) ? scores[board] : 0; }
 
 		public void ShowLeaderboardUI(string board) {
 			Console.WriteLine("PlayGames: leaderboard " + board + ", your best score " + BestScore(board));

@@ -12,5 +12,18 @@ static class Game {
 		foreach (var command in commands) Program.Execute(command);
 	}
 
+	/// <summary>Runs the commands and returns what the game and its services printed.</summary>
+	public static string Capture(params string[] commands) {
+		var console = System.Console.Out;
+		var output = new System.IO.StringWriter();
+		System.Console.SetOut(output);
+		try {
+			Run(commands);
+		} finally {
+			System.Console.SetOut(console);
+		}
+		return output.ToString();
+	}
+
 	public static T Find<T>(string path) { return GameObject.Find(path).GetComponent<T>(); }
 }

@@ -1,7 +1,5 @@
-using System.IO;
 using System.Linq;
 using Assets.Scripts;
-using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -13,12 +11,10 @@ public class SpinTests {
 	public void ARoundPaysTheBestCardOfThePackAndEverySecondRevealShowsAnAd() {
 		Game.NewPlayer();
 		Game.Run("tap Intro.StartPlay", "wait 3");
-		var output = new StringWriter();
-		var console = System.Console.Out;
-		System.Console.SetOut(output);
 		Game.Run("tap SpinnerController.Spin", "wait 1");
 		Assert.Equal(20, GameData.GetCurrencyValue());
-		Game.Run("wait 14");
+		var output = Game.Capture("wait 14");
+		Assert.DoesNotContain("interstitial shown", output);
 		var packet = PlayerPrefsX.GetIntArray(PrefKeys.LastPacketIds);
 		Assert.Equal(12, packet.Length);
 		Assert.Equal(packet.Max(Rating), Rating(packet[0]));
@@ -26,11 +22,8 @@ public class SpinTests {
 		Assert.Equal(20 + Rating(packet[0]) - 85, GameData.GetCurrencyValue());
 		Assert.Equal(GameData.GetCurrencyValue().ToString(), Game.Find<Text>("/Canvas/HUD/CurrencyDisplay/Value").text);
 		Assert.Equal(GameData.GetScore().ToString("N0"), Game.Find<Text>("/Canvas/Spinner/ScoreDisplay/Value").text);
-		Assert.Equal(GameData.GetScore(), PlayGamesPlatform.Instance.BestScore("YOUR_LEADERBOARD_ID"));
-		Assert.DoesNotContain("interstitial shown", output.ToString());
-		Game.Run("tap NavigationAction.ShowSpinScene", "wait 3", "tap NavigationAction.ShowSpinScene", "wait 15");
-		System.Console.SetOut(console);
-		Assert.Contains("interstitial shown", output.ToString());
+		Assert.Contains("PlayGames: score " + GameData.GetScore() + " reported", output);
+		Assert.Contains("interstitial shown", Game.Capture("tap NavigationAction.ShowSpinScene", "wait 3", "tap NavigationAction.ShowSpinScene", "wait 15"));
 	}
 
 	[Fact]
