@@ -27,10 +27,11 @@ public static class Program {
 		if (!Engine.HasQuit) Application.Quit();
 	}
 
-	/// <summary>Registers the scenes and opens the intro.</summary>
+	/// <summary>Registers the scenes and opens the intro: one frame loads it, the next starts it.</summary>
 	public static void Start() {
 		Scenes.Register();
 		Application.LoadLevel("intro");
+		Engine.Frame();
 		Engine.Frame();
 	}
 

@@ -65,11 +65,10 @@ public class HostTests {
 	[InlineData(1080, 1080, 0.45f, 50, 5)]
 	[InlineData(2160, 1080, 0.9f, 160, 10)]
 	public void TheScreenFitFollowsTheAspectRatioAndTheDragThresholdTheDpi(int width, int height, float match, float dpi, int threshold) {
-		Game.NewPlayer();
 		Screen.width = width;
 		Screen.height = height;
 		Screen.dpi = dpi;
-		Game.Run("wait 0.1");
+		Game.NewPlayer();
 		Screen.width = 1080;
 		Screen.height = 1920;
 		Screen.dpi = 420;
