@@ -26,7 +26,7 @@ namespace DG.Tweening {
 
 		public void Kill() { killed = true; }
 
-		internal bool Dead() { return killed || (target != null && target.destroyed); }
+		internal bool Dead() { return killed || ((object)target != null && target.destroyed); }
 
 		internal virtual void Begin() {
 			from = getter();
