@@ -17,7 +17,7 @@ namespace UnityEngine {
 			return aNull || bNull ? aNull && bNull : ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
+		public override bool Equals(object other) { return base.Equals(other); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
 		public static void Destroy(Object obj, float t = 0f) { Engine.DestroyLater(Owner(obj), t); }
@@ -69,9 +69,7 @@ namespace UnityEngine {
 		internal bool keep, activeNow;
 		private bool active = true;
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) {
 			this.name = name;
 			components.Add(new RectTransform { gameObject = this });
@@ -128,9 +126,7 @@ namespace UnityEngine {
 		public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 	}
 
-	public class Behaviour : Component { }
-
-	public class MonoBehaviour : Behaviour {
+	public class MonoBehaviour : Component {
 		internal bool awoken, started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) {
