@@ -28,6 +28,14 @@ namespace DG.Tweening {
 
 		internal bool Dead() { return killed || ((object)target != null && target.destroyed); }
 
+		/// <summary>A tween takes its start value once, when it first plays.</summary>
+		internal void BeginOnce() {
+			if (!begun) {
+				begun = true;
+				Begin();
+			}
+		}
+
 		internal virtual void Begin() {
 			from = getter();
 			if (shortestAngles) to = from + new Vector3(Wrap(to.x - from.x), Wrap(to.y - from.y), Wrap(to.z - from.z));
@@ -50,10 +58,7 @@ namespace DG.Tweening {
 			waited += dt;
 			float played = waited - delay;
 			if (played < 0) return false;
-			if (!begun) {
-				begun = true;
-				Begin();
-			}
+			BeginOnce();
 			if (loops >= 0 && played >= duration * Math.Max(loops, 1)) {
 				Apply(duration);
 				return true;
@@ -112,10 +117,7 @@ namespace DG.Tweening {
 				var tween = item.Value;
 				float local = at - item.Key - tween.delay;
 				if (local < 0 || tween.Dead()) continue;
-				if (!tween.begun) {
-					tween.begun = true;
-					tween.Begin();
-				}
+				tween.BeginOnce();
 				tween.Apply(Math.Min(local, tween.duration));
 			}
 		}
