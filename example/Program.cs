@@ -43,6 +43,7 @@ public static class Program {
 			case "back": Engine.ReleaseKey(KeyCode.Escape); break;
 			case "wait": Engine.Run(float.Parse(words[1])); break;
 			case "show": Show(words.Length > 1 ? words[1] : null); break;
+			case "scroll": Scroll(words.Skip(1).ToArray()); break;
 			case "pause": Engine.Pause(true); break;
 			case "resume": Engine.Pause(false); break;
 			case "answer": Pollfish.AnswerSurvey(); break;
@@ -78,12 +79,25 @@ public static class Program {
 
 	/// <summary>Prints each active object under the named one (the whole screen when none) with its text or its image.</summary>
 	private static void Show(string name) {
-		var top = name == null ? null : GameObject.Find(name);
-		if (name != null && top == null) {
-			Console.WriteLine("nothing active is named " + name);
-			return;
-		}
+		var top = name == null ? null : Named(name);
+		if (name != null && top == null) return;
 		foreach (var root in name == null ? Engine.Roots.Where(r => r.activeInHierarchy).ToArray() : new[] { top }) Print(root.transform, 0);
+	}
+
+	/// <summary>The named active object, or null after saying that nothing active has the name.</summary>
+	private static GameObject Named(string name) {
+		var found = name == null ? null : GameObject.Find(name);
+		if (found == null) Console.WriteLine("nothing active is named " + name);
+		return found;
+	}
+
+	/// <summary>scroll NAME [Y]: as a drag of a scroll view's content to local y Y; prints where it stands.</summary>
+	private static void Scroll(string[] args) {
+		var target = Named(args.FirstOrDefault());
+		if (target == null) return;
+		var position = target.transform.localPosition;
+		if (args.Length > 1) target.transform.localPosition = new Vector3(position.x, float.Parse(args[1]), position.z);
+		Console.WriteLine(target.name + " at y " + target.transform.localPosition.y);
 	}
 
 	private static void Print(Transform node, int depth) {

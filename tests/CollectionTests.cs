@@ -38,12 +38,11 @@ public class CollectionTests {
 	[Fact]
 	public void BackFromACountryKeepsTheListScrolledAndOtherScenesOpenItAtTheTop() {
 		Game.NewPlayer();
-		Game.Run("tap NavigationAction.ShowCountryProgress", "wait 1");
-		GameObject.Find("/Canvas/CountryBadgeList/Viewport/Content").transform.localPosition = new Vector3(0, 300);
-		Game.Run("tap CountryBadge.ShowCountryLevel 2", "wait 1", "back", "wait 1");
-		Assert.Equal(300, GameObject.Find("/Canvas/CountryBadgeList/Viewport/Content").transform.localPosition.y);
+		const string scroll = "scroll /Canvas/CountryBadgeList/Viewport/Content";
+		Game.Run("tap NavigationAction.ShowCountryProgress", "wait 1", scroll + " 300", "tap CountryBadge.ShowCountryLevel 2", "wait 1", "back", "wait 1");
+		Assert.Equal("Content at y 300", Game.Capture(scroll).Trim());
 		Game.Run("tap NavigationAction.ShowSpinScene", "wait 1", "tap NavigationAction.ShowCountryProgress", "wait 1");
-		Assert.Equal(0, GameObject.Find("/Canvas/CountryBadgeList/Viewport/Content").transform.localPosition.y);
+		Assert.Equal("Content at y 0", Game.Capture(scroll).Trim());
 	}
 
 	[Fact]
