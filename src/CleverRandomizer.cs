@@ -37,7 +37,7 @@ public class CleverRandomizer
             int notOwnedCardCount = (int) (UnityEngine.Random.Range(0.1f, 0.2f)*playerCollection.Count);
             for (int i = 0; i < notOwnedCardCount; i++)
             {
-                int item = colelctionButOfCollectionSize[UnityEngine.Random.Range(0, colelctionButOfCollectionSize.Count - 2)];
+                int item = colelctionButOfCollectionSize[UnityEngine.Random.Range(0, colelctionButOfCollectionSize.Count)];
 
                 if (!possibleCardList.Contains(item))
                 {
@@ -62,7 +62,7 @@ public class CleverRandomizer
         // ends.
         while (randomItemsForPack.Count < PackPlayerCount)
         {
-            int item = possibleCardList[UnityEngine.Random.Range(0, possibleCardList.Count  - 2)];
+            int item = possibleCardList[UnityEngine.Random.Range(0, possibleCardList.Count)];
 
             if (!randomItemsForPack.Contains(item))
             {
@@ -93,7 +93,7 @@ public class CleverRandomizer
 
         while (roulletePlayerCards.Count < RoulettePlayerCount)
         {
-            int item = listByPlayerData[UnityEngine.Random.Range(0, listByPlayerData.Count - 2)];
+            int item = listByPlayerData[UnityEngine.Random.Range(0, listByPlayerData.Count)];
 
             if (!roulletePlayerCards.Contains(item))
             {

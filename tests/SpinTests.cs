@@ -47,6 +47,7 @@ public class SpinTests {
 		var wheel = CleverRandomizer.GetRouletteCards(pack, out chosen);
 		Assert.Equal(12, wheel.Distinct().Count());
 		Assert.Equal(pack.Max(Rating), Rating(wheel[chosen]));
+		Assert.Equal(PlayerData.GetPlayerData().Count, Enumerable.Range(0, 300).SelectMany(i => CleverRandomizer.GetCards()).Distinct().Count());
 		PlayerData.AddCollectedPlayers(PlayerData.GetPlayerData().Keys.ToArray());
 		Assert.Equal(12, CleverRandomizer.GetCards().Distinct().Count());
 	}
