@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Assets.Scripts;
 using UnityEngine;
-using Random = System.Random;
 
 /// <summary>
 /// Picks card ids for packs and the roulette using UnityEngine.Random, which InitOnce seeds at
@@ -20,24 +19,24 @@ public class CleverRandomizer
 
         // The pool starts as every card not yet collected.
         List<int> possibleCardList = new List<int>(playerData.Count);
-        foreach (int possiblyCards in playerData.Keys)
+        foreach (int cardId in playerData.Keys)
         {
-            if (!playerCollection.Contains(possiblyCards))
+            if (!playerCollection.Contains(cardId))
             {
-                possibleCardList.Add(possiblyCards);
+                possibleCardList.Add(cardId);
             }
         }
 
-        List<int> colelctionButOfCollectionSize = new List<int>(playerData.Keys);
+        List<int> allCardList = new List<int>(playerData.Keys);
         float collectionRate = (float) playerCollection.Count/playerData.Count;
         // Above 20% collected, 10–20% of the collection size in random draws from all cards are
         // added, so owned cards can reappear. With 50 of 200 owned, that is 5 to 9 draws.
         if (collectionRate > 0.2f)
         {
-            int notOwnedCardCount = (int) (UnityEngine.Random.Range(0.1f, 0.2f)*playerCollection.Count);
-            for (int i = 0; i < notOwnedCardCount; i++)
+            int extraCardCount = (int) (UnityEngine.Random.Range(0.1f, 0.2f)*playerCollection.Count);
+            for (int i = 0; i < extraCardCount; i++)
             {
-                int item = colelctionButOfCollectionSize[UnityEngine.Random.Range(0, colelctionButOfCollectionSize.Count)];
+                int item = allCardList[UnityEngine.Random.Range(0, allCardList.Count)];
 
                 if (!possibleCardList.Contains(item))
                 {
@@ -50,12 +49,11 @@ public class CleverRandomizer
         // A first pack always contains one of the twelve highest-rated players.
         if (playerCollection.Count == 0)
         {
-            var collectionArray = new List<int>(PlayerData.GetPlayerData().Keys);
-            var comp = new PlayerRatingComparer();
-            collectionArray.Sort(comp);
+            var cardsByRating = new List<int>(PlayerData.GetPlayerData().Keys);
+            cardsByRating.Sort(new PlayerRatingComparer());
 
-            int random = collectionArray[UnityEngine.Random.Range(0, PackPlayerCount)];
-            randomItemsForPack.Add(random);
+            int topRatedCard = cardsByRating[UnityEngine.Random.Range(0, PackPlayerCount)];
+            randomItemsForPack.Add(topRatedCard);
         }
 
         // Loops until it has 12 distinct ids, so the pool must hold at least that many or it never
@@ -83,21 +81,20 @@ public class CleverRandomizer
         Dictionary<int, PlayerData.PlayerStruct> playerData = PlayerData.GetPlayerData();
 
         List<int> sortedRandomCards = new List<int>(randomCards);
-        var comp = new PlayerRatingComparer();
-        sortedRandomCards.Sort(comp);
+        sortedRandomCards.Sort(new PlayerRatingComparer());
 
-        var listByPlayerData = new List<int>(playerData.Keys);
+        var allCardList = new List<int>(playerData.Keys);
 
-        List<int> roulletePlayerCards = new List<int>();
-        roulletePlayerCards.Add(sortedRandomCards[0]);
+        List<int> roulettePlayerCards = new List<int>();
+        roulettePlayerCards.Add(sortedRandomCards[0]);
 
-        while (roulletePlayerCards.Count < RoulettePlayerCount)
+        while (roulettePlayerCards.Count < RoulettePlayerCount)
         {
-            int item = listByPlayerData[UnityEngine.Random.Range(0, listByPlayerData.Count)];
+            int item = allCardList[UnityEngine.Random.Range(0, allCardList.Count)];
 
-            if (!roulletePlayerCards.Contains(item))
+            if (!roulettePlayerCards.Contains(item))
             {
-                roulletePlayerCards.Add(item);
+                roulettePlayerCards.Add(item);
             }
         }
 
@@ -105,7 +102,7 @@ public class CleverRandomizer
         int[] resultArr = new int[RoulettePlayerCount];
         for (int i = 0; i < RoulettePlayerCount; i++)
         {
-            resultArr[i] = roulletePlayerCards[(i - chosenCardIndex + RoulettePlayerCount) % RoulettePlayerCount];
+            resultArr[i] = roulettePlayerCards[(i - chosenCardIndex + RoulettePlayerCount) % RoulettePlayerCount];
         }
 
         return resultArr;
