@@ -16,7 +16,7 @@ public class InitOnce : MonoBehaviour
 
     // Fields
     public static bool wasInit = false;
-    event HZIncentivizedAd.AdDisplayListener incentivicedDisplayListener;
+    event HZIncentivizedAd.AdDisplayListener incentivizedDisplayListener;
 
     /// <summary>
     /// Awake is called when the script instance is being loaded.
@@ -60,8 +60,8 @@ public class InitOnce : MonoBehaviour
             HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS); //Initialize the SDK
             // The listener credits the video reward when the state is incentivized_result_complete
             // and ignores other states.
-            incentivicedDisplayListener += IncentivizedAdInit_listener;
-            HZIncentivizedAd.SetDisplayListener(incentivicedDisplayListener);
+            incentivizedDisplayListener += IncentivizedAdInit_listener;
+            HZIncentivizedAd.SetDisplayListener(incentivizedDisplayListener);
             HZIncentivizedAd.Fetch();
             HZInterstitialAd.Fetch();
             HZBannerAd.ShowWithOptions(new HZBannerShowOptions { Position = HZBannerShowOptions.POSITION_BOTTOM });
