@@ -55,7 +55,7 @@ public class CashDispenserList : MonoBehaviour
     {
         var content = transform.Find("Viewport").Find("Content");
 
-        var item = (GameObject)Instantiate(ItemPrefab);
+        var item = Instantiate(ItemPrefab);
         // SetParent keeps world position by default, so local position and scale are reset to fit
         // the layout.
         item.transform.SetParent(content);

@@ -31,7 +31,7 @@ public class CountryBadgeList : MonoBehaviour {
         }
     }
 	
-    private List<GameObject> countryBadgePrefabList = new List<GameObject>();
+    private List<GameObject> countryBadgeObjectList = new List<GameObject>();
 
     void Start()
     {
@@ -47,16 +47,16 @@ public class CountryBadgeList : MonoBehaviour {
         Transform content = transform.Find("Viewport").Find("Content");
         foreach (var nationStruct in nationData)
         {
-            GameObject nationBadgePrefab = (GameObject)Instantiate(CountryBadgePrefab);
-            nationBadgePrefab.transform.SetParent(content);
-            nationBadgePrefab.transform.localPosition = Vector3.zero;
-            nationBadgePrefab.transform.localScale = Vector3.one;
+            GameObject nationBadgeObject = Instantiate(CountryBadgePrefab);
+            nationBadgeObject.transform.SetParent(content);
+            nationBadgeObject.transform.localPosition = Vector3.zero;
+            nationBadgeObject.transform.localScale = Vector3.one;
 
-            CountryBadge nationBadge = nationBadgePrefab.transform.GetComponent<CountryBadge>();
+            CountryBadge nationBadge = nationBadgeObject.transform.GetComponent<CountryBadge>();
             // Assigned right after Instantiate, before the badge's Start runs and reads NationId.
             nationBadge.NationId = nationStruct.id;
 
-            countryBadgePrefabList.Add(nationBadgePrefab);
+            countryBadgeObjectList.Add(nationBadgeObject);
         }
 
         // Restores the offset saved by CountryBadge.ShowCountryLevel, so returning from a country

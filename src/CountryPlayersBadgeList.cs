@@ -23,12 +23,12 @@ public class CountryPlayersBadgeList : MonoBehaviour {
 
         foreach (PlayerData.PlayerStruct player in countryPlayers)
         {
-            GameObject playerBadgePrefab = (GameObject)Instantiate(PlayerBadgePrefab);
-            playerBadgePrefab.transform.SetParent(content);
-            playerBadgePrefab.transform.localPosition = Vector3.zero;
-            playerBadgePrefab.transform.localScale = Vector3.one;
+            GameObject playerBadgeObject = Instantiate(PlayerBadgePrefab);
+            playerBadgeObject.transform.SetParent(content);
+            playerBadgeObject.transform.localPosition = Vector3.zero;
+            playerBadgeObject.transform.localScale = Vector3.one;
             
-            PlayerBadge playerBadge = playerBadgePrefab.transform.GetComponent<PlayerBadge>();
+            PlayerBadge playerBadge = playerBadgeObject.transform.GetComponent<PlayerBadge>();
             playerBadge.PlayerId = player.id;
 
             bool playerCollected = PlayerData.IsPlayerCollected(player.id);

@@ -21,7 +21,7 @@ public class NewCardsList : MonoBehaviour {
 		lastPlayerData.Sort(new PlayerDataRatingComparer());
 
 		foreach (var playerDataItem in lastPlayerData) {
-			var playerBadge = (GameObject) Instantiate(PlayerBadgePrefab);
+			var playerBadge = Instantiate(PlayerBadgePrefab);
 			playerBadge.transform.SetParent(transform);
 			playerBadge.transform.localPosition = Vector3.zero;
 			playerBadge.transform.localScale = Vector3.one;

@@ -60,7 +60,7 @@ public class Roulette : MonoBehaviour {
 			badgeParent.transform.localScale = Vector3.one; 
 			badgeParent.transform.localPosition = Vector3.zero;
 
-			var badge = (GameObject)Instantiate(BadgePrefab);
+			var badge = Instantiate(BadgePrefab);
 			badge.name = "Badge";
 			badge.GetComponent<PlayerBadge>().PlayerId = Cards[i];
 			badge.transform.SetParent(badgeParent.transform);
