@@ -42,7 +42,7 @@ public class NavigationAction : MonoBehaviour {
 			if (spinner.HasRevealedCard()) {
 				SceneManager.LoadScene("spin");
 			} else {
-				spinner.GetComponent<SpinnerController>().Spin();
+				spinner.Spin();
 			}
 		}
 	}
