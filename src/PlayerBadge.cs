@@ -73,13 +73,13 @@ public class PlayerBadge : MonoBehaviour {
 	public void SetNew(bool value) {
 		var playerDataHelper = new PlayerData();
 		var playerData = playerDataHelper.GetPlayer(PlayerId);
-		var selectionTransform = transform.FindChild("NewLabelImage").GetComponent<RectTransform>();
+		var newLabelTransform = transform.FindChild("NewLabelImage").GetComponent<RectTransform>();
 		if (value) {
 			// Fixed corner offset applied only when showing the label.
-			selectionTransform.anchoredPosition = new Vector3(-50.3f, -49.3f);
+			newLabelTransform.anchoredPosition = new Vector3(-50.3f, -49.3f);
 		}
 		
-		selectionTransform.gameObject.SetActive(value);
+		newLabelTransform.gameObject.SetActive(value);
 	}
 
 	private void UpdateData(int playerId) {
@@ -94,12 +94,12 @@ public class PlayerBadge : MonoBehaviour {
 			var nameText = transform.FindChild("NameValue").GetComponent<Text>();
 			var headShotImage = transform.FindChild("HeadShotImage").GetComponent<Image>();
 			var flagImage = transform.FindChild("FlagImage").GetComponent<Image>();
-			var paceValueText = transform.FindChild("PaceLabel").transform.FindChild("PaceValue").GetComponent<Text>();
-			var shootingValueText = transform.FindChild("ShootingLabel").transform.FindChild("ShootingValue").GetComponent<Text>();
-			var passingValueText = transform.FindChild("PassingLabel").transform.FindChild("PassingValue").GetComponent<Text>();
-			var dribblingValueText = transform.FindChild("DribblingLabel").transform.FindChild("DribblingValue").GetComponent<Text>();
-			var defendingValueText = transform.FindChild("DefendingLabel").transform.FindChild("DefendingValue").GetComponent<Text>();
-			var physicalValueText = transform.FindChild("PhysicalLabel").transform.FindChild("PhysicalValue").GetComponent<Text>();
+			var paceValueText = transform.FindChild("PaceLabel").FindChild("PaceValue").GetComponent<Text>();
+			var shootingValueText = transform.FindChild("ShootingLabel").FindChild("ShootingValue").GetComponent<Text>();
+			var passingValueText = transform.FindChild("PassingLabel").FindChild("PassingValue").GetComponent<Text>();
+			var dribblingValueText = transform.FindChild("DribblingLabel").FindChild("DribblingValue").GetComponent<Text>();
+			var defendingValueText = transform.FindChild("DefendingLabel").FindChild("DefendingValue").GetComponent<Text>();
+			var physicalValueText = transform.FindChild("PhysicalLabel").FindChild("PhysicalValue").GetComponent<Text>();
 
 			var badgeSprite = playerData.cardType == PlayerData.PlayerStruct.CardType.Gold ? GoldBadgeSprite : GoldNonRareBadgeSprite;
 			badgeImage.sprite = badgeSprite;
