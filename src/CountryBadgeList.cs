@@ -10,7 +10,7 @@ public class CountryBadgeList : MonoBehaviour {
     /// <summary>
     /// Orders nations by completion rate, highest first, and breaks ties by nation name.
     /// </summary>
-    private class NationDataNameComparer : IComparer<PlayerData.NationStruct>
+    private class NationDataCompletionComparer : IComparer<PlayerData.NationStruct>
     {
         public int Compare(PlayerData.NationStruct x, PlayerData.NationStruct y)
         {
@@ -42,7 +42,7 @@ public class CountryBadgeList : MonoBehaviour {
             nationData.Add(item.Value);
         }
 
-        nationData.Sort(new NationDataNameComparer());
+        nationData.Sort(new NationDataCompletionComparer());
 
         Transform content = transform.Find("Viewport").Find("Content");
         foreach (var nationStruct in nationData)
