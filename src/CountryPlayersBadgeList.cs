@@ -18,13 +18,10 @@ public class CountryPlayersBadgeList : MonoBehaviour {
 
         countryPlayers.Sort(new PlayerDataRatingComparer());
 
-        // Badges are parented directly to this object.
-        Transform content = transform;
-
         foreach (PlayerData.PlayerStruct player in countryPlayers)
         {
             GameObject playerBadgeObject = Instantiate(PlayerBadgePrefab);
-            playerBadgeObject.transform.SetParent(content);
+            playerBadgeObject.transform.SetParent(transform);
             playerBadgeObject.transform.localPosition = Vector3.zero;
             playerBadgeObject.transform.localScale = Vector3.one;
             

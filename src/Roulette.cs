@@ -120,9 +120,8 @@ public class Roulette : MonoBehaviour {
 		var remainingAngle = angleDelta - ((fullCycleDistance % 360) - 360);
 		var remainingTime = remainingAngle / maxAngularVelocity;
 
-		var deltaTime = Time.deltaTime;
 		// One frame is subtracted because the stop takes effect on the next Update.
-		return fullCycleTime + remainingTime - deltaTime;
+		return fullCycleTime + remainingTime - Time.deltaTime;
 	}
 
 	public void StartSpin() {
