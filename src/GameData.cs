@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Assets.Scripts;
 using UnityEngine;
-using Random = System.Random;
 
 public class GameData
 {

@@ -15,7 +15,7 @@ public class SceneLoad: MonoBehaviour {
 
 		var canvas = GameObject.Find("/Canvas");
 		if (canvas != null) {
-			var aspectRatio = (float)Screen.width / (float)Screen.height;
+			var aspectRatio = (float)Screen.width / Screen.height;
 			float matchWidthOrHeight;
 			// Tall screens (width/height ≤ 0.5) match width; wide ones (≥ 2) use 0.9.
 			if (aspectRatio <= minAspectRatio) {

@@ -40,7 +40,7 @@ public class ValueAnimator : MonoBehaviour {
     private float normalizedTime (int step, int maxSteps) {
         int total = (int)Mathf.Pow (2, maxSteps);
         int current = step == 0 ? 0 : (int)Mathf.Pow (2, step);
-        return (float)current / (float)total;
+        return (float)current / total;
     }
 
     /// <summary>
