@@ -49,7 +49,7 @@ public class CleverRandomizer
         // A first pack always contains one of the twelve highest-rated players.
         if (playerCollection.Count == 0)
         {
-            var cardsByRating = new List<int>(PlayerData.GetPlayerData().Keys);
+            var cardsByRating = new List<int>(playerData.Keys);
             cardsByRating.Sort(new PlayerRatingComparer());
 
             int topRatedCard = cardsByRating[UnityEngine.Random.Range(0, PackPlayerCount)];
